@@ -147,7 +147,7 @@ namespace AdvProductParser
                    
                 }
             }
-            LogWriter.WriteTextToLogFile("添加检查并修复产品型号按钮失败", null);
+            LogWriter.WriteTextToLogFile("添加检查并修复产品型号按钮失败", (string)null);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using DraraLin.Model.Public;
+using Cylerex.Model.Comm;
 using System.Collections.Generic;
 
 namespace DraraLin.Plugin

@@ -1,0 +1,14 @@
+namespace Cylerex.Model.Comm
+{
+    public class NameValue
+    {
+        public NameValue(string name, string value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; set; }
+        public string Value { get; set; }
+    }
+}
