@@ -19,12 +19,21 @@ namespace PluginShareLib.AliPage
 }
 
 //拉取店铺产品解析器
-internal class AliShopProductParser : IAliShopProductParser
+public abstract class AliShopProductParser : IAliShopProductParser
 {
+    protected AliShopProductParser(string html)
+    {
+        _html = html;
+        Document = new HtmlDocument();
+        Document.LoadHtml(html);
+    }
+
     /// <summary>
     /// Raw page HTML this parser works from; Document is the parsed form that nodes are read from.
     /// </summary>
     private string _html;
 
     public HtmlDocument Document { get; }
+
+    public abstract AliProduct Parse();
 }
