@@ -1,24 +1,26 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 using DraraLin.Plugin.Model;
+using DraraLinHost;
 using Xunit;
 using AppContext = DraraLin.Plugin.AppContext;
 
 namespace DraraLin.Tests
 {
     /// <summary>
-    /// The one AppContext of the test process, for a user of its own, so each run gets a fresh
-    /// per-user database.
+    /// The one AppContext of the test process, built and loaded with the plug-ins by the example
+    /// host's own code, for a user of its own, so each run gets a fresh per-user database.
     /// </summary>
     public class AppFixture : IDisposable
     {
         public AppFixture()
         {
             var config = new ClientConfig { UserName = "test-" + Guid.NewGuid().ToString("N"), ShopHost = "lamps.en.alibaba.com" };
-            App = AppContext.Default ?? new AppContext(new Form(), config, null);
+            Form = new MainForm();
+            App = Program.Start(Form, config);
         }
 
+        public MainForm Form { get; }
         public AppContext App { get; }
 
         public string UserFolder
@@ -28,6 +30,8 @@ namespace DraraLin.Tests
 
         public void Dispose()
         {
+            foreach (var plugin in App.Plugins)
+                plugin.UnLoad();
             if (Directory.Exists(UserFolder))
                 Directory.Delete(UserFolder, true);
         }
