@@ -2,7 +2,7 @@ using AdvProductParser.Parser;
 using DraraLin.Infrastructure;
 using DraraLin.Infrastructure.Common;
 using DraraLin.Plugin;
-using DraraLin.Plugin.Enums;
+using AppContext = DraraLin.Plugin.AppContext;
 using DraraLin.Plugin.Model;
 using Cylerex.Model.AliProduct;
 using PluginShareLib.Common;
@@ -74,6 +74,7 @@ namespace AdvProductParser
                 Version = Version.Parse(fileVersion?.Version ?? "0.0.0.0");
                 context.EventProxyer.Register("Import_AliOnlineProduct", ImportAliOnlineProductHandler);
                 context.EventProxyer.Register("Get_AliCategroyAttribute", Get_AliCategroyAttributeHandler);
+                System.Data.SQLite.SQLiteFunction.RegisterFunction(typeof(Util.GetModelFunction));
                 // The menu is hooked after both handlers are registered, so a missing menu only
                 // affects the repair entry.
                 HookBatchMenu();
