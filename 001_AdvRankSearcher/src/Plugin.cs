@@ -1,7 +1,7 @@
 using AdvRankSearcher.ViewModel;
 using DraraLin.Infrastructure;
-using DraraLin.Infrastructure.Model;
 using DraraLin.Plugin;
+using AppContext = DraraLin.Plugin.AppContext;
 using DraraLin.Plugin.Model;
 using PluginShareLib.AliPage.Parser;
 using System;

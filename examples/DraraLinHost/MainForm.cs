@@ -33,14 +33,16 @@ namespace DraraLinHost
             MainToolStrip.Items.Add(new ToolStripDropDownButton("诊断"));
             MainTabControl = new TabControl { Dock = DockStyle.Fill };
 
-            var refresh = new Button { Text = "刷新", Location = new System.Drawing.Point(480, 340), Size = new System.Drawing.Size(75, 25) };
+            var refresh = new Button { Text = "刷新", Location = new System.Drawing.Point(480, 340), Size = new System.Drawing.Size(75, 25), Anchor = AnchorStyles.Top | AnchorStyles.Right };
             refresh.Click += (s, e) => RefreshLists();
-            var rank = new Panel { Dock = DockStyle.Fill };
+            // A fixed size, not docked: Mono lays out docked panels only when shown, which would move
+            // what a plug-in adds before then away from the host's own controls.
+            var rank = new Panel { Size = new System.Drawing.Size(660, 380) };
             rank.Controls.AddRange(new Control[]
             {
                 new Label { Text = "企业", Location = new System.Drawing.Point(8, 10) }, _companies,
                 new Label { Text = "关键词", Location = new System.Drawing.Point(380, 10) }, _keywords,
-                new Button { Text = "添加", Location = new System.Drawing.Point(565, 340), Size = new System.Drawing.Size(75, 25) }, refresh
+                new Button { Text = "添加", Location = new System.Drawing.Point(565, 340), Size = new System.Drawing.Size(75, 25), Anchor = AnchorStyles.Top | AnchorStyles.Right }, refresh
             });
             AddTab("排名查询", rank);
 
