@@ -111,6 +111,16 @@ namespace DraraLin.Tests
         }
 
         [Fact]
+        public void Imports2016PageWithoutSkuConfig()
+        {
+            var page = ShopProductParserTests.Page("edit-2016.html").Replace(", \"skuConfig\": {\"300:301\": {\"price\": \"2.00\", \"valid\": true}}", "");
+            Assert.DoesNotContain("skuConfig", page);
+            var args = Import(page);
+            Assert.True(args.Handled, args.Data["result"] as string);
+            Assert.Equal("[]", ((ProductDetail)args.Data["result"]).SkuValues);
+        }
+
+        [Fact]
         public void PagesThatAreNotEditPagesGiveTheirMessage()
         {
             foreach (var page in new[]

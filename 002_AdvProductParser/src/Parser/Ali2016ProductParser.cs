@@ -392,8 +392,8 @@ namespace AdvProductParser.Parser
         private static void SetSkuData(AliTradeInfoResult tradeinfo, ProductDetail p)
         {
             // Both values go through the script engine's JSON.stringify so later comparisons see
-            // the engine's canonical text. A null SkuConfig serialises as null, so only a truly
-            // empty array takes the "[]" shortcut below.
+            // the engine's canonical text. A null SkuConfig (a product without skus) serialises as
+            // null and, like an empty array, gives no sku values.
             string skuColor = string.Format("var skuAttr={0};", JsonConvert.SerializeObject(tradeinfo.TradeInfo.SkuAttr));
             string skuConfig = string.Format("var skuConfig={0};", JsonConvert.SerializeObject(tradeinfo.TradeInfo.SkuConfig));
 
@@ -404,7 +404,7 @@ namespace AdvProductParser.Parser
             string skuConfigJson = engine.Evaluate<string>("JSON.stringify(skuConfig)");
             try
             {
-                if (skuConfigJson == "[]")
+                if (skuConfigJson == "[]" || skuConfigJson == "null")
                 {
                     p.SkuValues = "[]";
                 }
