@@ -20,7 +20,7 @@ namespace DraraLin.Tests
     {
         public AppFixture()
         {
-            var config = new ClientConfig { UserName = "test-" + Guid.NewGuid().ToString("N"), ShopHost = "lamps.en.alibaba.com" };
+            var config = new ClientConfig { UserName = "test-" + Guid.NewGuid().ToString("N") };
             var port = new TcpListener(IPAddress.Loopback, 0);
             port.Start();
             var free = ((IPEndPoint)port.LocalEndpoint).Port;
