@@ -9,11 +9,16 @@ namespace DraraLin.Infrastructure.HTML
     /// </summary>
     public static class HTMLparser
     {
-        private static HtmlNode FirstElement(string html)
+        private static HtmlNode Load(string html)
         {
             var doc = new HtmlDocument();
             doc.LoadHtml(html);
-            return doc.DocumentNode.Descendants().FirstOrDefault(n => n.NodeType == HtmlNodeType.Element);
+            return doc.DocumentNode;
+        }
+
+        private static HtmlNode FirstElement(string html)
+        {
+            return Load(html).Descendants().FirstOrDefault(n => n.NodeType == HtmlNodeType.Element);
         }
 
         /// <summary>
@@ -21,9 +26,7 @@ namespace DraraLin.Infrastructure.HTML
         /// </summary>
         public static string[] GetTagByName(string html, string name)
         {
-            var doc = new HtmlDocument();
-            doc.LoadHtml(html);
-            return doc.DocumentNode.Descendants()
+            return Load(html).Descendants()
                 .Where(n => n.NodeType == HtmlNodeType.Element && n.GetAttributeValue("name", null) == name)
                 .Select(n => n.OuterHtml).ToArray();
         }
@@ -44,9 +47,7 @@ namespace DraraLin.Infrastructure.HTML
         /// </summary>
         public static string GetTextareabyId(string html, string id)
         {
-            var doc = new HtmlDocument();
-            doc.LoadHtml(html);
-            var node = doc.DocumentNode.SelectSingleNode(string.Format("//textarea[@id=\"{0}\"]", id));
+            var node = Load(html).SelectSingleNode(string.Format("//textarea[@id=\"{0}\"]", id));
             return node == null ? string.Empty : node.OuterHtml;
         }
 
