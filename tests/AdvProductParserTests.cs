@@ -1,5 +1,7 @@
+using System.Data;
 using System.Data.SQLite;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Cylerex.Model.AliProduct;
 using DraraLin.Plugin.Model;
@@ -166,16 +168,23 @@ namespace DraraLin.Tests
         public void RepairStatementRunsWithGetModelThroughMainDbBll()
         {
             var bll = new MainDbBll();
-            var attr = "[{\"data\":{\"value\":\"型号\"},\"nodes\":[{\"data\":{\"value\":\"M-7\"}}]}]";
-            var id = bll.ExecuteScalar("insert into T_NewProductDetail (Name, PAttr) values ('fix', @a); select last_insert_rowid();",
-                new[] { new SQLiteParameter("@a", attr) });
-            Assert.Equal(1, bll.ExecuteSql("update T_NewProductDetail set PSummary=getmodel(PAttr) where LocalId=@id", new[] { new SQLiteParameter("@id", id) }));
-            Assert.Equal("M-7", bll.ExecuteScalar("select PSummary from T_NewProductDetail where LocalId=@id", new[] { new SQLiteParameter("@id", id) }));
+            var english = "[{\"data\":{\"id\":\"1\",\"value\":\"Model Number\"},\"nodes\":[{\"data\":{\"id\":\"7\",\"value\":\"GH-30\"}}]}]";
+            var labelled = "[{\"data\":{\"value\":\"型号\"},\"nodes\":[{\"data\":{\"value\":\"YM-6\"}}]}]";
+            var insert = "insert into T_NewProductDetail (Name, PAttr) values ('fix', @a); select last_insert_rowid();";
+            var englishId = bll.ExecuteScalar(insert, new[] { new SQLiteParameter("@a", english) });
+            var labelledId = bll.ExecuteScalar(insert, new[] { new SQLiteParameter("@a", labelled) });
 
-            // WinFixer's statement, as it is written there.
-            var rows = (long)bll.ExecuteScalar("select count(*) from T_NewProductDetail", new SQLiteParameter[0]);
-            var sql = "update T_NewProductDetail set [PAttr]=replace('Model Number','型号',[PAttr]),[PSummary]=getmodel(replace('Model Number','型号',[PAttr]))";
-            Assert.Equal(rows, bll.ExecuteSql(sql, new SQLiteParameter[0]));
+            // WinFixer's statement, read from its source (its WPF window doesn't run under Mono).
+            var sql = Regex.Match(ShopProductParserTests.Page("WinFixer.xaml.cs"), "var sql = \"(.*)\";").Groups[1].Value;
+            bll.ExecuteSql(sql, new SQLiteParameter[0]);
+
+            var rows = bll.Query("select LocalId, PAttr, PSummary from T_NewProductDetail", new SQLiteParameter[0]).Rows.Cast<DataRow>();
+            var fixedRow = rows.Single(r => r["LocalId"].Equals(englishId));
+            Assert.Equal("[{\"data\":{\"id\":\"1\",\"value\":\"型号\"},\"nodes\":[{\"data\":{\"id\":\"7\",\"value\":\"GH-30\"}}]}]", fixedRow["PAttr"]);
+            Assert.Equal("GH-30", fixedRow["PSummary"]);
+            var keptRow = rows.Single(r => r["LocalId"].Equals(labelledId));
+            Assert.Equal(labelled, keptRow["PAttr"]);
+            Assert.Equal("YM-6", keptRow["PSummary"]);
         }
 
         [Fact]

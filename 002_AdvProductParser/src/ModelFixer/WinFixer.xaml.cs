@@ -61,7 +61,7 @@ namespace AdvProductParser.ModelFixer
                 var bll = new MainDbBll();
                 // A single statement with no parameters, which is why the parameter array below is
                 // empty.
-                var sql = "update T_NewProductDetail set [PAttr]=replace('Model Number','型号',[PAttr]),[PSummary]=getmodel(replace('Model Number','型号',[PAttr]))";
+                var sql = "update T_NewProductDetail set [PAttr]=replace([PAttr],'Model Number','型号'),[PSummary]=getmodel(replace([PAttr],'Model Number','型号'))";
                 count = bll.ExecuteSql(sql, new SQLiteParameter[0]);
             };
 
