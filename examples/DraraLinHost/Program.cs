@@ -24,9 +24,12 @@ namespace DraraLinHost
             var settings = ConfigurationManager.AppSettings;
             var form = new MainForm();
             var app = Start(form, new ClientConfig { UserName = settings["UserName"], ShopHost = settings["ShopHost"] });
+            form.FormClosed += (sender, e) =>
+            {
+                foreach (var plugin in app.Plugins)
+                    plugin.UnLoad();
+            };
             Application.Run(form);
-            foreach (var plugin in app.Plugins)
-                plugin.UnLoad();
         }
 
         /// <summary>
