@@ -65,7 +65,7 @@ namespace DraraLin.Tests
 
             var plain = MessageBuilder.BuildPostData(false, json, key, iv);
             Assert.StartsWith("m=0&t=", plain);
-            Assert.EndsWith("&data=" + HttpUtility.HtmlEncode(json), plain);
+            Assert.Equal(HttpUtility.HtmlEncode(json), HttpUtility.ParseQueryString(plain)["data"]);
 
             var aes = MessageBuilder.BuildPostData(true, new { a = "<b>&" }, key, iv);
             Assert.StartsWith("m=1&t=", aes);
@@ -82,7 +82,8 @@ namespace DraraLin.Tests
             var data = rsa.Substring(rsa.IndexOf("&data=") + 6);
             Assert.Equal(LongText, Cryptography.RSADecrypt(data, p.D, p.Modulus));
 
-            Assert.EndsWith("&data=<x>", MessageBuilder.BuildRPostData(false, "<x>", p.Exponent, p.Modulus));
+            var plain = MessageBuilder.BuildRPostData(false, "a=1&b=<x> +", p.Exponent, p.Modulus);
+            Assert.Equal("a=1&b=<x> +", HttpUtility.ParseQueryString(plain)["data"]);
         }
 
         [Fact]

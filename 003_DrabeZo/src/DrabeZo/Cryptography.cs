@@ -78,8 +78,10 @@ namespace DrabeZo
             try
             {
 
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024);
-                return rsa.ExportParameters(true);
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024))
+                {
+                    return rsa.ExportParameters(true);
+                }
             }
             catch (System.Security.Cryptography.CryptographicException e)
             {

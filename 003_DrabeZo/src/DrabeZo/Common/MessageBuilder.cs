@@ -24,9 +24,9 @@ namespace DrabeZo.Common
             // message.
             if (src.StartsWith(MessageTags.msg_success))
             {
-                // Replace strips every occurrence of the tag, not just the leading one, so a
-                // payload containing the tag text would be altered too.
-                string orginal = src.Replace(MessageTags.msg_success, "");
+                // Only the leading tag is cut off, so a payload containing the tag text stays as
+                // it is.
+                string orginal = src.Substring(MessageTags.msg_success.Length);
                 MsgPackage package = JsonConvert.DeserializeObject<MsgPackage>(orginal);
                 string jsonData = "{}";
                 // Tag set means Data is AES ciphertext that must be decrypted with the same key
@@ -68,8 +68,9 @@ namespace DrabeZo.Common
             }
             else
             {
-                // Unlike BuildPostData, plain data here is sent without HTML encoding.
-                msg += "&data=" + data;
+                // Unlike BuildPostData, plain data here is sent without HTML encoding; it is
+                // URL-encoded so that '&', '=' and '+' stay inside the data field.
+                msg += "&data=" + HttpUtility.UrlEncode(data);
             }
             return msg;
         }
@@ -88,8 +89,8 @@ namespace DrabeZo.Common
             else
             {
                 // Plain data is HTML-encoded, so the receiver has to decode it before reading the
-                // JSON.
-                msg += "&data=" + HttpUtility.HtmlEncode(data);
+                // JSON. The result is URL-encoded, so the entities' '&' don't split the form body.
+                msg += "&data=" + HttpUtility.UrlEncode(HttpUtility.HtmlEncode(data));
             }
             return msg;
         }
