@@ -229,7 +229,7 @@ namespace AdvRankSearcher.ViewModel
                     IsRuning = false;
                     AppVm.InCanceling = false; AppVm.SelectedItem = AppVm.AddVm;
                 }
-                else if (type == typeof(bool))
+                else if (type == typeof(bool) && (bool)e.Result)
                 {
                     // DialogResult true closes the dialog and lets the plugin refresh the ranking
                     // list.
