@@ -25,6 +25,10 @@ namespace AdvProductParser.ModelFixer
         /// whether closing needs confirmation.
         /// </summary>
         bool _isworking = false;
+        /// <summary>
+        /// Set once the window has closed, so the work's completion no longer sets its result.
+        /// </summary>
+        bool _isclosed = false;
         //加载完毕
         protected override void OnContentRendered(EventArgs e)
         {
@@ -44,6 +48,7 @@ namespace AdvProductParser.ModelFixer
                 return;
             }
             base.OnClosing(e);
+            _isclosed = !e.Cancel;
         }
         #endregion
 
@@ -70,9 +75,13 @@ namespace AdvProductParser.ModelFixer
             {
                 _isworking = false;
 
-                // Zero, or any non-positive result, shows the "nothing found" message instead of a
-                // count.
-                if (count > 0)
+                // A failed statement shows its error. Otherwise zero, or any non-positive result,
+                // shows the "nothing found" message instead of a count.
+                if (e.Error != null)
+                {
+                    MessageBox.Show(this, $"修复产品型号出错:{e.Error.Message}", "错误", MessageBoxButton.OK, MessageBoxImage.Hand);
+                }
+                else if (count > 0)
                 {
                     MessageBox.Show(this, $"共修复了{count}个产品。", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
@@ -80,9 +89,9 @@ namespace AdvProductParser.ModelFixer
                 {
                     MessageBox.Show(this, "没有找到型号显示异常的产品", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
-                // Setting DialogResult or closing while the dispatcher is shutting down would
-                // fail, so both are done only while it is still running.
-                if (!Dispatcher.HasShutdownFinished && !Dispatcher.HasShutdownStarted)
+                // Setting DialogResult or closing while the dispatcher is shutting down, or after
+                // the user closed the window, would fail, so both are done only before that.
+                if (!_isclosed && !Dispatcher.HasShutdownFinished && !Dispatcher.HasShutdownStarted)
                 {
                     this.DialogResult = true;//表示对话框是以一种被肯定的方式关闭的
                     this.Close();
