@@ -69,8 +69,8 @@ namespace AdvProductParser.Parser
 
         public ProductDetail Parse()
         {
-            // Both helpers return null when their script block is missing. The lines below
-            // dereference the results directly, so a page without either block fails here.
+            // Both helpers throw when their script block is missing, so a page without either
+            // block fails here with that message.
             AliCommonResult commonData = GetPostPageCommonData(_src);
             AliTradeInfoResult tradeInfoData = GetPostPageTradeInfoData(_src);
             var fields = commonData.Common.Fields;
@@ -194,10 +194,10 @@ namespace AdvProductParser.Parser
                 }
             }
 
-            // A non-empty sku attribute list or any sku config marks the record as a possible
-            // variant product. The record is still returned, but IsError is set so the caller can
-            // warn before a bulk edit.
-            if (tradeInfo.SkuAttr.Length != 0 || tradeInfo.SkuConfig != null)
+            // A non-empty sku attribute list or a sku config other than an empty array marks the
+            // record as a possible variant product. The record is still returned, but IsError is
+            // set so the caller can warn before a bulk edit.
+            if (tradeInfo.SkuAttr.Length != 0 || (tradeInfo.SkuConfig != null && JsonConvert.SerializeObject(tradeInfo.SkuConfig) != "[]"))
             {
                 pd.ErrorMessage = "此产品可能有SKU数据，软件还不支持SKU属性，批量修改或发布前请先发一个产品测试发布后的数据是否正常。";
                 pd.IsError = true;
@@ -257,7 +257,7 @@ namespace AdvProductParser.Parser
                 jsonData = Regex.Replace(jsonData, @"(?<=[^\\])\\(?=[^\\])", "\\\\", RegexOptions.Singleline);
                 return JsonConvert.DeserializeObject<AliCommonResult>(jsonData);
             }
-            return null;
+            throw new Exception("无法读取产品公共数据");
         }
         private static AliTradeInfoResult GetPostPageTradeInfoData(string src)
         {
@@ -269,7 +269,7 @@ namespace AdvProductParser.Parser
                 string jsonData = regex.Match(src).Value.Trim();
                 return JsonConvert.DeserializeObject<AliTradeInfoResult>(jsonData);
             }
-            return null;
+            throw new Exception("无法读取产品交易数据");
         }
 
         private static string GetPropertyValueByTextarea(HtmlDocument doc, string id, string propertyname)
@@ -348,8 +348,9 @@ namespace AdvProductParser.Parser
                 {
                     // This merges two JSON arrays into one by dropping the closing bracket of the
                     // first and the opening bracket of the second. For example "[a]" and "[b]"
-                    // become "[a,b]". It assumes attr ends with ']' after trimming.
-                    return attr.Substring(0, attr.Length - 1) + "," + fixAttr.Substring(1, fixAttr.Length - 1);
+                    // become "[a,b]", and "[]" and "[b]" become "[b]". It assumes attr ends with ']'
+                    // after trimming.
+                    return attr.Substring(0, attr.Length - 1) + (attr.Trim() == "[]" ? "" : ",") + fixAttr.Substring(1, fixAttr.Length - 1);
                 }
             }
             else

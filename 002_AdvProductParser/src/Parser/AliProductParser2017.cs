@@ -85,7 +85,7 @@ namespace AdvProductParser.Parser
         public ProductDetail Parse()
         {
             // Every later `cr.Common.Fields` and `cr.TradeInfo` access depends on this result, so
-            // the embedded initial-data JSON block must be on the page.
+            // the embedded initial-data JSON block must be on the page; without it this throws.
             var cr = GetPostPageCommonData(_src);
             pd.ServerId = cr.Common.Fields.Id.Value;
             pd.CommonCategoryId = cr.Common.Fields.CategoryId.Value;//ok
@@ -281,7 +281,7 @@ namespace AdvProductParser.Parser
             {
                 return JsonConvert.DeserializeObject<AliCommon2017Result>(regex.Match(src).Value.Trim().HtmlDecode());
             }
-            return null;
+            throw new System.Exception("无法读取产品公共数据");
         }
         /// <summary>
         ///     读取文本区域里的属性值
@@ -363,14 +363,14 @@ namespace AdvProductParser.Parser
                     attr = attr.Substring(0, attr.Length - 1).Trim();
                 }
                 // The extra attributes are merged into the same JSON array. For example, attr
-                // "[a,b]" and fixAttr "[c]" give "[a,b" + "," + "c]" = "[a,b,c]". When fixAttr is
-                // "[]", attr is returned unchanged.
+                // "[a,b]" and fixAttr "[c]" give "[a,b" + "," + "c]" = "[a,b,c]", and attr "[]" gives
+                // "[c]". When fixAttr is "[]", attr is returned unchanged.
                 string fixAttr = GetFixAttr(src); //补充属性数据
                 if (fixAttr == "[]")
                 {
                     return attr.Trim();
                 }
-                return attr.Substring(0, attr.Length - 1) + "," + fixAttr.Substring(1, fixAttr.Length - 1);
+                return attr.Substring(0, attr.Length - 1) + (attr.Trim() == "[]" ? "" : ",") + fixAttr.Substring(1, fixAttr.Length - 1);
             }
             throw new System.Exception("无法读取产品系统属性");
         }
