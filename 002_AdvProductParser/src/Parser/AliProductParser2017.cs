@@ -21,7 +21,7 @@ using Jurassic.Library;
 namespace AdvProductParser.Parser
 {
     /// <summary>
-    ///     1.发布新产品界面参数解析类
+    ///     发布新产品界面参数解析类
     /// </summary>
     internal class AliProductParser2017
     {
@@ -88,17 +88,17 @@ namespace AdvProductParser.Parser
             // the embedded initial-data JSON block must be on the page; without it this throws.
             var cr = GetPostPageCommonData(_src);
             pd.ServerId = cr.Common.Fields.Id.Value;
-            pd.CommonCategoryId = cr.Common.Fields.CategoryId.Value;//ok
-            pd.CommonCategoryName = GetPropertyValueById(_doc, "commonCategoryName", "类目名称");//ok
-            pd.PType = cr.Common.Fields.RepositoryType.Value;//ok
-            pd.Name = GetPropertyValueById(_doc, "productName", "产品名称");//ok
-            pd.Keyword = cr.Common.Fields.Keyword.Value.HtmlDecode();//ok
-            pd.Keyword2 = cr.Common.Fields.Keywords2.Value.HtmlDecode();//ok
-            pd.Keyword3 = cr.Common.Fields.Keywords3.Value.HtmlDecode();//ok
-            pd.ProductTeam = GetPropertyValueById(_doc, "productTeamInputBox", "产品组名称");//ok
-            pd.ProductGroupId1 = cr.Common.Fields.GroupId1.Value;//ok
-            pd.ProductGroupId2 = cr.Common.Fields.GroupId2.Value;//ok
-            pd.ProductGroupId3 = cr.Common.Fields.GroupId3.Value;//ok
+            pd.CommonCategoryId = cr.Common.Fields.CategoryId.Value;
+            pd.CommonCategoryName = GetPropertyValueById(_doc, "commonCategoryName", "类目名称");
+            pd.PType = cr.Common.Fields.RepositoryType.Value;
+            pd.Name = GetPropertyValueById(_doc, "productName", "产品名称");
+            pd.Keyword = cr.Common.Fields.Keyword.Value.HtmlDecode();
+            pd.Keyword2 = cr.Common.Fields.Keywords2.Value.HtmlDecode();
+            pd.Keyword3 = cr.Common.Fields.Keywords3.Value.HtmlDecode();
+            pd.ProductTeam = GetPropertyValueById(_doc, "productTeamInputBox", "产品组名称");
+            pd.ProductGroupId1 = cr.Common.Fields.GroupId1.Value;
+            pd.ProductGroupId2 = cr.Common.Fields.GroupId2.Value;
+            pd.ProductGroupId3 = cr.Common.Fields.GroupId3.Value;
             // `CommonCategoryId` must be set before this call, because the category-based lookup
             // in `ParseSystemAttribute` needs it when the page has no `systemAttr`.
             pd.PAttr = ItemAttrHelper.FixPattr(ParseSystemAttribute(_src, pd.CommonCategoryId, _session));
@@ -108,11 +108,10 @@ namespace AdvProductParser.Parser
             SetSkuData(cr, pd);
             #endregion skudata
             pd.PCAttr = JsonConvert.SerializeObject(GetCustomAttr(_src));
-            pd.PImg = GetProductImage(_src);//ok
+            pd.PImg = GetProductImage(_src);
             pd.EditorSelector = GetRadioValue(_doc, "editorselector", "编辑器类型");
-            pd.PDesc = GetPropertyValueByTextarea(_doc, "productDescriptionTemp", "详细描述").Replace("\"//", "\"http://");//ok
-            pd.Video = cr.Common.Fields.PostVideo.Value.HtmlDecode();//ok
-            pd.DetVideo = cr.Common.Fields.DetVideo.Value;//ok
+            pd.PDesc = GetPropertyValueByTextarea(_doc, "productDescriptionTemp", "详细描述").Replace("\"//", "\"http://");
+            pd.Video = cr.Common.Fields.PostVideo.Value.HtmlDecode();
             // An empty JSON object "{}" means no video was set and is stored as an empty string,
             // so callers only need to test for emptiness.
             if (pd.Video == "{}")
@@ -131,36 +130,36 @@ namespace AdvProductParser.Parser
             // defaults.
             if (pd.MarketType == "goods")//现货
             {
-                pd.OrderUnit = cr.Common.Fields.QuantityUnit.Value;//ok
+                pd.OrderUnit = cr.Common.Fields.QuantityUnit.Value;
                 // Any sale type other than "normal" is treated as "batch", and only then is the
                 // batch count read.
-                pd.SaleType = cr.Common.Fields.SaleType.Value == "normal" ? "normal" : "batch";//ok
+                pd.SaleType = cr.Common.Fields.SaleType.Value == "normal" ? "normal" : "batch";
                 if (pd.SaleType == "batch")
                 {
-                    pd.CountofOneBatch = cr.Common.Fields.BatchNum.Value;//ok
+                    pd.CountofOneBatch = cr.Common.Fields.BatchNum.Value;
                 }
                 pd.MarketPriceSettingUniform = cr.TradeInfo.PriceType;
                 pd.LadderPrice = GetLadderPrice(cr.TradeInfo.LadderPrice);
-                pd.Inventory = cr.Common.Fields.Inventory.Value;//ok
-                pd.PaymentScale = cr.Common.Fields.DownPaymentRate.Value;//ok
-                pd.AssuranceType = cr.Common.Fields.AssuranceType.Value;//ok
-                pd.BoxSize = cr.Common.Fields.UnitSelectBy.Value;//ok
+                pd.Inventory = cr.Common.Fields.Inventory.Value;
+                pd.PaymentScale = cr.Common.Fields.DownPaymentRate.Value;
+                pd.AssuranceType = cr.Common.Fields.AssuranceType.Value;
+                pd.BoxSize = cr.Common.Fields.UnitSelectBy.Value;
                 // With "size" the box is given as length, width and height, and `BoxSizeTotal` is
                 // left unset. Otherwise only the total volume is read and the L/W/H fields stay
                 // unset.
                 if (pd.BoxSize == "size")
                 {
-                    ReadBoxSizeByLwh(cr.Common.Fields.UnitSize.Value, pd);//ok
+                    ReadBoxSizeByLwh(cr.Common.Fields.UnitSize.Value, pd);
                 }
                 else
                 {
-                    pd.BoxSizeTotal = cr.Common.Fields.UnitVolume.Value;//ok
+                    pd.BoxSizeTotal = cr.Common.Fields.UnitVolume.Value;
                 }
-                pd.UnitWeight = cr.Common.Fields.UnitWeight.Value;//ok
-                pd.PkgType = GetPkgType(_src);//ok
-                pd.PkgPhoto = GetPkgPhoto(_src);//ok
-                pd.ExpTemplate = cr.Common.Fields.FtNum.Value;//ok
-                pd.ShippingData = cr.Common.Fields.BbShippingDate.Value;//ok
+                pd.UnitWeight = cr.Common.Fields.UnitWeight.Value;
+                pd.PkgType = GetPkgType(_src);
+                pd.PkgPhoto = GetPkgPhoto(_src);
+                pd.ExpTemplate = cr.Common.Fields.FtNum.Value;
+                pd.ShippingData = cr.Common.Fields.BbShippingDate.Value;
                 pd.SupportLightCustom = cr.Common.Fields.IsLightCustom.Value;
                 pd.LightCustomMoq = cr.Common.Fields.CustomMoq.Value;
                 pd.LightCustomTime = cr.Common.Fields.CustomTime.Value;
@@ -175,8 +174,8 @@ namespace AdvProductParser.Parser
                 pd.WholesSamplingQuantity = cr.Common.Fields.MarketSamplingQuantity.Value;
                 pd.WholesSamplingPrice = cr.Common.Fields.MarketSamplingPrice.Value;
                 pd.WholesSamplingDescription = cr.Common.Fields.MarketSamplingDescription.Value;
-                pd.SetChannelPrice = cr.Common.Fields.IsChannel.Value;//ok
-                pd.ChannelPrice = cr.Common.Fields.ChannelPrice.Value;//ok
+                pd.SetChannelPrice = cr.Common.Fields.IsChannel.Value;
+                pd.ChannelPrice = cr.Common.Fields.ChannelPrice.Value;
                 
             }//现货类产品
             else
@@ -198,8 +197,8 @@ namespace AdvProductParser.Parser
                 {
                     pd.LadderPrice = GetLadderPrice(cr.TradeInfo.LadderPrice);
                 }
-                pd.MinOrderUnit = cr.Common.Fields.MinOrderUnit.Value;//ok
-                ReadPayMethod(cr.Common.Fields.PaymentMethod.Value);//ok
+                pd.MinOrderUnit = cr.Common.Fields.MinOrderUnit.Value;
+                ReadPayMethod(cr.Common.Fields.PaymentMethod.Value);
                 pd.PayMethodOther = cr.Common.Fields.PaymentMethodOther.Value;
                 pd.PayMethodOtherDesc = cr.Common.Fields.PaymentMethodOtherDesc.Value.HtmlDecode();
                 pd.ConsignmentTerm = cr.Common.Fields.ConsignmentTerm.Value.HtmlDecode();
@@ -208,7 +207,7 @@ namespace AdvProductParser.Parser
                 pd.SupplyUnit = cr.Common.Fields.SupplyUnit.Value;
                 pd.SupplyPeriod = cr.Common.Fields.SupplyPeriod.Value;
                 pd.SupplyOther = cr.Common.Fields.SupplyOther.Value.HtmlDecode();
-                pd.PackagingDesc = GetPackagingDesc(_doc);//ok.
+                pd.PackagingDesc = GetPackagingDesc(_doc);
                 pd.Sam = cr.Common.Fields.SampleType.Value;
                 // Quantity, unit and price for samples are read only for "orderSample". Other
                 // sample types leave them empty.
@@ -475,9 +474,8 @@ namespace AdvProductParser.Parser
                     for (int i = 0; i < mc.Count; i++)
                     {
                         string custom = mc[i].Value;
-                        NameValue price = new NameValue(HTMLparser.GetAttr(HTMLparser.GetTagByName(custom, "_fmp.pr._0.u")[0], "value", true),
+                        customattrs[i] = new NameValue(HTMLparser.GetAttr(HTMLparser.GetTagByName(custom, "_fmp.pr._0.u")[0], "value", true),
                                        HTMLparser.GetAttr(HTMLparser.GetTagByName(custom, "_fmp.pr._0.us")[0], "value", true));
-                        customattrs[i] = price;
                     }
                     return customattrs;
                 }
