@@ -317,21 +317,21 @@ namespace AdvProductParser.Parser
             Match matchsysField = Regex.Match(src, @".systemAttr([^\n]+|[^\r]+)", RegexOptions.IgnoreCase);
             if (matchsysField.Length > 0)
             {
-                string scrip = matchsysField.Value;
-                int indexattr = scrip.IndexOf('=') + 1;
+                string script = matchsysField.Value;
+                int indexattr = script.IndexOf('=') + 1;
 
                 string attr = string.Empty;
-                if (scrip.Trim().ToUpper().EndsWith("</SCRIPT>"))
+                if (script.Trim().ToUpper().EndsWith("</SCRIPT>"))
                 {
                     // This cuts the trailing script tag plus one more character, 10 in all, after
                     // the '=' sign.
-                    attr = scrip.Substring(indexattr, scrip.Length - indexattr - 10);
+                    attr = script.Substring(indexattr, script.Length - indexattr - 10);
                 }
                 // A trailing semicolon takes priority and replaces the result of the script-tag
                 // branch.
-                if (scrip.Trim().EndsWith(";"))
+                if (script.Trim().EndsWith(";"))
                 {
-                    attr = scrip.Substring(indexattr, scrip.Length - indexattr - 1).Trim();
+                    attr = script.Substring(indexattr, script.Length - indexattr - 1).Trim();
                 }
                 if (attr.Trim().EndsWith(";"))
                 {
@@ -362,20 +362,20 @@ namespace AdvProductParser.Parser
         {
             // The match includes the line ending, and everything after the first '=' is taken as
             // the array text.
-            Match matchsysField = Regex.Match(src, @".fixAttr([^\n]+\n|[^\r]+\r)", RegexOptions.IgnoreCase);
-            if (matchsysField.Length > 0)
+            Match matchFixField = Regex.Match(src, @".fixAttr([^\n]+\n|[^\r]+\r)", RegexOptions.IgnoreCase);
+            if (matchFixField.Length > 0)
             {
-                string scrip = matchsysField.Value;
-                int indexattr = scrip.IndexOf('=') + 1;
+                string script = matchFixField.Value;
+                int indexattr = script.IndexOf('=') + 1;
 
                 string attr = string.Empty;
-                if (scrip.Trim().ToUpper().EndsWith("</SCRIPT>"))
+                if (script.Trim().ToUpper().EndsWith("</SCRIPT>"))
                 {
-                    attr = scrip.Substring(indexattr, scrip.Length - indexattr - 10);
+                    attr = script.Substring(indexattr, script.Length - indexattr - 10);
                 }
-                if (scrip.Trim().EndsWith(";"))
+                if (script.Trim().EndsWith(";"))
                 {
-                    attr = scrip.Substring(indexattr, scrip.Length - indexattr - 1).Trim();
+                    attr = script.Substring(indexattr, script.Length - indexattr - 1).Trim();
                 }
                 if (attr.Trim().EndsWith(";"))
                 {
@@ -438,8 +438,7 @@ namespace AdvProductParser.Parser
                         string sr = mc[i].Value;
                         string k = HTMLparser.GetAttr(HTMLparser.GetTagByName(sr, "_fmp.pr._0.u")[0], "value", true);
                         string v = HTMLparser.GetAttr(HTMLparser.GetTagByName(sr, "_fmp.pr._0.us")[0], "value", true);
-                        NameValue nv = new NameValue(k, v);
-                        cv[i] = nv;
+                        cv[i] = new NameValue(k, v);
                     }
                     return cv;
                 }
