@@ -73,7 +73,7 @@ namespace AdvProductParser
                 var fileVersion = typeof(Plugin).Assembly.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), true)[0] as AssemblyFileVersionAttribute;
                 Version = Version.Parse(fileVersion?.Version ?? "0.0.0.0");
                 context.EventProxyer.Register("Import_AliOnlineProduct", ImportAliOnlineProductHandler);
-                context.EventProxyer.Register("Get_AliCategroyAttribute", Get_AliCategroyAttributeHandler);
+                context.EventProxyer.Register("Get_AliCategroyAttribute", GetAliCategoryAttributeHandler);
                 System.Data.SQLite.SQLiteFunction.RegisterFunction(typeof(Util.GetModelFunction));
                 // The menu is hooked after both handlers are registered, so a missing menu only
                 // affects the repair entry.
@@ -90,23 +90,23 @@ namespace AdvProductParser
         /// 获取类目属性
         /// </summary>
         /// <param name="args"></param>
-        private void Get_AliCategroyAttributeHandler(EventProxyArgs args)
+        private void GetAliCategoryAttributeHandler(EventProxyArgs args)
         {
             // Expects Data to be a dictionary with a string "id"; a missing key throws before the
             // try block and reaches the caller.
             var arg = (ProxyActionEventArgs)args;
-            var id = (string)(arg.Data as Dictionary<string, object>)["id"];
+            var id = (string)arg.Data["id"];
             try
             {
                 // On success the attribute JSON goes into "json" and Handled is set; on failure
                 // only "error" is written and Handled stays unchanged.
                 string attrjson = AdvProductParser.Util.ItemAttrHelper.GetCatString(id,App.GetSession());
-                (arg.Data as Dictionary<string, object>)["json"] = AdvProductParser.Util.ItemAttrHelper.FixPattr(attrjson);
+                arg.Data["json"] = AdvProductParser.Util.ItemAttrHelper.FixPattr(attrjson);
                 arg.Handled = true;
             }
             catch (Exception ex)
             {
-                (arg.Data as Dictionary<string, object>)["error"] = ex.Message;
+                arg.Data["error"] = ex.Message;
             }
         }
 
@@ -126,10 +126,10 @@ namespace AdvProductParser
                         return;
                     if (menu.Text=="诊断")
                     {
-                        var item2 = new ToolStripMenuItem("检查并修复产品型号异常");
-                        item2.Size = new System.Drawing.Size(189, 26);
-                        item2.Name = "cm_batch_CheckAndFixModel";
-                        item2.Click += (s, e) =>
+                        var checkModelItem = new ToolStripMenuItem("检查并修复产品型号异常");
+                        checkModelItem.Size = new System.Drawing.Size(189, 26);
+                        checkModelItem.Name = "cm_batch_CheckAndFixModel";
+                        checkModelItem.Click += (s, e) =>
                         {
                             var win = new AdvProductParser.ModelFixer.WinFixer();
                                 // Makes the host main form the WPF window's owner so the modal
@@ -142,7 +142,7 @@ namespace AdvProductParser
                                     ((IBatchManager)AppContext.Default.MainForm).ReloadData();
                                 }
                         };
-                        menu.DropDownItems.Add(item2);
+                        menu.DropDownItems.Add(checkModelItem);
                         return;
                     }
                    
@@ -159,7 +159,7 @@ namespace AdvProductParser
         private void ImportAliOnlineProductHandler(EventProxyArgs args)
         {
             var arg = (ProxyActionEventArgs)args;
-            var data = arg.Data as Dictionary<string, object>;
+            var data = arg.Data;
             var html = (string)data["html"];
             try
             {
@@ -181,8 +181,8 @@ namespace AdvProductParser
                 // others use the 2016 parser.
                 if (html.Contains("&quot;productDetail"))
                 {
-                    var parse = new AliProductParser2017(html,App.GetSession());
-                    var detail = parse.Parse();
+                    var parser = new AliProductParser2017(html,App.GetSession());
+                    var detail = parser.Parse();
                     // Copies the parsed detail onto the caller-supplied product object, which is
                     // then handed back as the result.
                     AutoMapper.Clone<ProductDetail, object>(detail, product);
@@ -191,8 +191,8 @@ namespace AdvProductParser
                 }
                 else
                 {
-                    var parse = new AliProductParser2016(html,App.GetSession());
-                    var detail = parse.Parse();
+                    var parser = new AliProductParser2016(html,App.GetSession());
+                    var detail = parser.Parse();
                     AutoMapper.Clone<ProductDetail, object>(detail, product);
                     data["result"] = product;
                     arg.Handled = true;
@@ -214,7 +214,7 @@ namespace AdvProductParser
         public void UnLoad()
         {
             App.EventProxyer.UnRegister("Import_AliOnlineProduct", ImportAliOnlineProductHandler);
-            App.EventProxyer.UnRegister("Get_AliCategroyAttribute", Get_AliCategroyAttributeHandler);
+            App.EventProxyer.UnRegister("Get_AliCategroyAttribute", GetAliCategoryAttributeHandler);
         }
     }
 }

@@ -34,8 +34,7 @@ namespace AdvProductParser.Util
             var list = new List<SkuValuesModel>();
             foreach (KeyValuePair<string, SkuConfig> item in config)
             {
-                var model = new SkuValuesModel(item.Value, item.Key);
-                list.Add(model);
+                list.Add(new SkuValuesModel(item.Value, item.Key));
             }
             // Null members are left out of the posted JSON.
             return JsonConvert.SerializeObject(list.ToArray(), new JsonSerializerSettings()
@@ -58,8 +57,8 @@ namespace AdvProductParser.Util
             // Renames "valid" to "isValid" by a text replace to match SkuValuesModel; any other
             // "valid" string would be renamed too.
             var values = JsonConvert.DeserializeObject<SkuValuesModel[]>(skuconfig.Replace("\"valid\"", "\"isValid\""));
-            var coloreattr = GetColorAttrModels(skuattr);
-            var json = JsonConvert.SerializeObject(new PostLadderPriceModel(ladders, coloreattr, values));
+            var colorAttrs = GetColorAttrModels(skuattr);
+            var json = JsonConvert.SerializeObject(new PostLadderPriceModel(ladders, colorAttrs, values));
             // Prices that serialize as null are sent as empty strings.
             return json.Replace("\"price\":null", "\"price\":\"\"");
         }
