@@ -29,8 +29,7 @@ namespace AdvRankSearcher
             // The icon file is optional; without it the window keeps the default icon.
             if (File.Exists(path))
             {
-                BitmapImage myBitmapImage = new BitmapImage(new Uri(path));
-                Icon = myBitmapImage as ImageSource;
+                Icon = new BitmapImage(new Uri(path));
             }
         }
     }

@@ -86,9 +86,9 @@ namespace AdvRankSearcher
         /// <param name="args">真实类型:ProxyActionEventArgs</param>
         private void GetAliShopProductParser(EventProxyArgs args)
         {
-            // The proxy passes the concrete argument type behind the base type; the cast through
-            // object fails if another type arrives.
-            var actionArgs = (ProxyActionEventArgs)(object)args;
+            // The proxy passes the concrete argument type behind the base type; the cast fails if
+            // another type arrives.
+            var actionArgs = (ProxyActionEventArgs)args;
             var data = actionArgs.Data;
             string pagecode = (string)data["pagecode"]??"";
             // The event is marked handled only when this parser accepts the page, so other

@@ -28,8 +28,8 @@ namespace AdvRankSearcher.ViewModel
         private string _url;
         private bool _isRuning;
         private System.Configuration.Configuration _config;
-        private const string iwk = "Rank_ImportWPKeyword";
-        private const string iom = "Rank_JustImportMainKeyword";
+        private const string ImportWindowKeywordKey = "Rank_ImportWPKeyword";
+        private const string ImportOnlyMainKeywordKey = "Rank_JustImportMainKeyword";
         #endregion
 
         #region Constracts
@@ -44,8 +44,8 @@ namespace AdvRankSearcher.ViewModel
             {
                 // A missing key defaults to true. A value that is not a boolean throws, so the
                 // rest of the block is skipped and both options keep false.
-                this.ImportWindowKeyword = bool.Parse(_config.AppSettings.Settings[iwk]?.Value ?? "true");
-                this.ImportOnlyMainKeyword = bool.Parse(_config.AppSettings.Settings[iom]?.Value ?? "true");
+                this.ImportWindowKeyword = bool.Parse(_config.AppSettings.Settings[ImportWindowKeywordKey]?.Value ?? "true");
+                this.ImportOnlyMainKeyword = bool.Parse(_config.AppSettings.Settings[ImportOnlyMainKeywordKey]?.Value ?? "true");
             }
             catch (Exception ex)
             {
@@ -120,7 +120,7 @@ namespace AdvRankSearcher.ViewModel
                 _importWindowKeyword = value;
                 // Every change is written straight to the config file, including the values set
                 // while loading in the constructor.
-                SaveConfig(iwk, value);
+                SaveConfig(ImportWindowKeywordKey, value);
                 RaisePropertyChanged("ImportWindowKeyword");
             }
         }
@@ -130,7 +130,7 @@ namespace AdvRankSearcher.ViewModel
             set
             {
                 _importOnlyMainKeyword = value;
-                SaveConfig(iom, value);
+                SaveConfig(ImportOnlyMainKeywordKey, value);
                 RaisePropertyChanged("ImportOnlyMainKeyword");
             }
         }
@@ -173,7 +173,7 @@ namespace AdvRankSearcher.ViewModel
                     //工作线程进度退出事件
                     _worker.RunWorkerCompleted -= this.Worker_RunWorkerCompleted;
                     //工作线程更新进度事件
-                    _worker.ProgressChanged -= this._worker_ProgressChanged;
+                    _worker.ProgressChanged -= this.Worker_ProgressChanged;
                     _worker.CancelAsync();
                     _worker = null;
                 }
@@ -183,7 +183,7 @@ namespace AdvRankSearcher.ViewModel
                 //工作线程进度退出事件
                 _worker.RunWorkerCompleted += this.Worker_RunWorkerCompleted;
                 //工作线程更新进度事件
-                _worker.ProgressChanged += this._worker_ProgressChanged;
+                _worker.ProgressChanged += this.Worker_ProgressChanged;
                 _worker.WorkerReportsProgress = true;
                 _worker.WorkerSupportsCancellation = true;
                 _worker.RunWorkerAsync();
@@ -201,7 +201,7 @@ namespace AdvRankSearcher.ViewModel
             }
         }
 
-        private void _worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void Worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // A progress value of -1 is used to carry status text in UserState instead of a
             // percentage.
@@ -209,7 +209,7 @@ namespace AdvRankSearcher.ViewModel
                 AppVm.CollectVm.ProgressText = e.UserState as string;
             else
             {
-                AppVm.CollectVm.ProgressValue = (int)e.ProgressPercentage;
+                AppVm.CollectVm.ProgressValue = e.ProgressPercentage;
             }
 
         }
@@ -311,8 +311,7 @@ namespace AdvRankSearcher.ViewModel
                     }
                     // Maps the loop onto the 50 to 100 range; with 4 products, i = 0..3 reports
                     // 50, 62, 75, 87, then 100 after the loop.
-                    var t = 50 + (int)((double)i / list.Count * 50);
-                    wk.ReportProgress(t);
+                    wk.ReportProgress(50 + (int)((double)i / list.Count * 50));
                 }
                 wk.ReportProgress(100);
             }
@@ -327,15 +326,14 @@ namespace AdvRankSearcher.ViewModel
             // The doubled braces keep a literal {0} in the interpolated string for the page number
             // used by string.Format later.
             string pageFormat = $"{baseuri}featureproductlist-{{0}}.html?isGallery=N";
-            var firstpage= NorrarenRequest.GetHtml(string.Format(pageFormat, 1));
-            var pageNum=GetwpcCasePageCount(firstpage.html);
+            var page= NorrarenRequest.GetHtml(string.Format(pageFormat, 1));
+            var pageNum=GetwpcCasePageCount(page.html);
             for (int i = 1; i <= pageNum; i++)
             {
                 // Page 1 was already fetched to read the page count, so it is reused.
                 if(i>1)
-                    firstpage = NorrarenRequest.GetHtml(string.Format(pageFormat, i));
-                var l = this.GetwpCaseItems(firstpage.baseURI, firstpage.html);
-                list.AddRange(l.ToArray());
+                    page = NorrarenRequest.GetHtml(string.Format(pageFormat, i));
+                list.AddRange(this.GetwpCaseItems(page.baseURI, page.html));
             }
             return list;
         }
@@ -354,12 +352,12 @@ namespace AdvRankSearcher.ViewModel
                 {
                     foreach (var item in collection)
                     {
-                        var task = item.SelectSingleNode("./div[@class=\"attr\"]/div[@class=\"product-title\"]/a");
-                        if (task != null)
+                        var link = item.SelectSingleNode("./div[@class=\"attr\"]/div[@class=\"product-title\"]/a");
+                        if (link != null)
                         {
                             // The href is appended to the page's base URL as is, so it is assumed
                             // to be relative.
-                            string url = baseurl + task.Attributes["href"].Value;
+                            string url = baseurl + link.Attributes["href"].Value;
                             list.Add(url);
                         }
                     }
@@ -397,10 +395,9 @@ namespace AdvRankSearcher.ViewModel
             var retname = GetCompanyFromHomePage(home.html);
             if (retname == null) return false;
             CompanyBll companybll = new CompanyBll();
-            var o = new Company(-1, retname, homepageurl);
             // A positive return from Insert counts as success and only then is the home page kept
             // for the keyword import.
-            if (companybll.Insert(o, out company) > 0)
+            if (companybll.Insert(new Company(-1, retname, homepageurl), out company) > 0)
             {
                 HomePageHtml = home;
                 return true;
