@@ -28,9 +28,9 @@ namespace DrabeZo
             byte[] buffer = System.Text.Encoding.UTF8.GetBytes(src);
             using (var ms = new System.IO.MemoryStream())
             {
-                using (AesCryptoServiceProvider encypto = new AesCryptoServiceProvider())
+                using (AesCryptoServiceProvider aes = new AesCryptoServiceProvider())
                 {
-                    using (System.Security.Cryptography.CryptoStream stream = new System.Security.Cryptography.CryptoStream(ms, encypto.CreateEncryptor(Key, IV), System.Security.Cryptography.CryptoStreamMode.Write))
+                    using (System.Security.Cryptography.CryptoStream stream = new System.Security.Cryptography.CryptoStream(ms, aes.CreateEncryptor(Key, IV), System.Security.Cryptography.CryptoStreamMode.Write))
                     {
 
                         stream.Write(buffer, 0, buffer.Length);
@@ -46,9 +46,9 @@ namespace DrabeZo
             byte[] buffer = Convert.ToBytes(src);
             using (var ms = new System.IO.MemoryStream(buffer))
             {
-                using (AesCryptoServiceProvider encypto = new AesCryptoServiceProvider())
+                using (AesCryptoServiceProvider aes = new AesCryptoServiceProvider())
                 {
-                    using (System.IO.Stream stream = new System.Security.Cryptography.CryptoStream(ms, encypto.CreateDecryptor(Key, IV), System.Security.Cryptography.CryptoStreamMode.Read))
+                    using (System.IO.Stream stream = new System.Security.Cryptography.CryptoStream(ms, aes.CreateDecryptor(Key, IV), System.Security.Cryptography.CryptoStreamMode.Read))
                     {
                         using (System.IO.StreamReader sr = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8))
                         {

@@ -26,8 +26,8 @@ namespace DrabeZo.Common
             {
                 // Only the leading tag is cut off, so a payload containing the tag text stays as
                 // it is.
-                string orginal = src.Substring(MessageTags.msg_success.Length);
-                MsgPackage package = JsonConvert.DeserializeObject<MsgPackage>(orginal);
+                string original = src.Substring(MessageTags.msg_success.Length);
+                MsgPackage package = JsonConvert.DeserializeObject<MsgPackage>(original);
                 string jsonData = "{}";
                 // Tag set means Data is AES ciphertext that must be decrypted with the same key
                 // and IV used for the request.
@@ -56,14 +56,14 @@ namespace DrabeZo.Common
         /// <summary>
         /// 构造RSA请求消息
         /// </summary>
-        public static string BuildRPostData(bool tag, string data, byte[] p, byte[] M)
+        public static string BuildRPostData(bool tag, string data, byte[] publickey, byte[] modulus)
         {
             // The timestamp is in DateTime ticks (100 ns units), so each message differs even when
             // the data repeats.
             var msg = "m=" + (tag ? "1" : "0") + "&t=" + DateTime.Now.Ticks.ToString();
             if (tag)
             {
-                var postData = Cryptography.RSAEncrypt(data, p, M);
+                var postData = Cryptography.RSAEncrypt(data, publickey, modulus);
                 msg += "&data=" + postData;
             }
             else
